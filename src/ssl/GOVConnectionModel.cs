@@ -1,0 +1,21 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.util;
+
+
+namespace com.obrotro.sdk.security.ssl
+{
+	public class GOVConnectionModel : ConnectionModel
+	{
+		public GOVConnectionModel():base()
+		{
+			System.String[] tempAux = new System.String[] { "TLS_RSA_WITH_3DES_EDE_CBC_SHA" };
+			suites = tempAux;
+			for (java.util.Enumeration e = ConnectionModel.enumerateSupportedProtocols(); e.hasMoreElements(); )
+			{
+				addAllowedProtocol((SslProtocolVersion) e.nextElement());
+			}
+		}
+	}
+}
