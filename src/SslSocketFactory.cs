@@ -14,7 +14,7 @@ namespace com.obrotro.sdk.security
 		
 		[JavaFlags(32778)]
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		private static java.lang.Class classObject;
+		private static java.lang.Class classObject = java.lang.Class.FromType(typeof(SslSocketFactory));
 		
 		public static void  initialise()
 		{

@@ -40,16 +40,16 @@ public partial class Socks5Exception : java.io.IOException
     public const int PREMATURE_EOF = PROXY_UNABLE_TO_COMPLY + 1;
     [System.ObsoleteAttribute()]
     private int error;
-    public override void  setWrappedException(java.lang.Throwable t)
+    public virtual void  setWrappedException(java.lang.Throwable t)
     {
         wrappedException = t;
     }
-    public override System.String getErrorMessageCode()
+    public virtual System.String getErrorMessageCode()
     {
         // Every SOCKS5 failure shares this one message key, and only the inserts differ.
         return "socks5Exception.failed";
     }
-    public override System.Object[] getErrorMessageInserts()
+    public virtual System.Object[] getErrorMessageInserts()
     {
         // Once a cause is set, its localized message replaces the numeric code as the only insert.
         // For example, {4} becomes {cause text}.
@@ -105,7 +105,7 @@ public partial class Socks5Exception : java.io.IOException
         }
     }
     [System.ObsoleteAttribute()]
-    public override int getError()
+    public virtual int getError()
     {
         return error;
     }

@@ -13,15 +13,15 @@ public class Socks5RedirectionException : Socks5Exception
         this.destinationUrl = destinationUrl;
         this.destinationPort = destinationPort;
     }
-    public override System.String getDestinationUrl()
+    public virtual System.String getDestinationUrl()
     {
         return destinationUrl;
     }
-    public override int getDestinationPort()
+    public virtual int getDestinationPort()
     {
         return destinationPort;
     }
-    public override bool isPolicyViolation()
+    public virtual bool isPolicyViolation()
     {
         // Only RULESET_PROHIBITS (2) counts as a policy violation.
         return getError() == RULESET_PROHIBITS;

@@ -14,19 +14,19 @@ public class SslAlertException : SslProtocolException
         this.alertReceived = alertReceived;
         this.fatal = fatal;
     }
-    public override int getAlertNumber()
+    public virtual int getAlertNumber()
     {
         return alertID;
     }
-    public override System.String getAlertName()
+    public virtual System.String getAlertName()
     {
         return alertName;
     }
-    public override bool wasReceived()
+    public virtual bool wasReceived()
     {
         return alertReceived;
     }
-    public override bool isFatal()
+    public virtual bool isFatal()
     {
         return fatal;
     }

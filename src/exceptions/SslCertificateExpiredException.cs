@@ -25,15 +25,15 @@ public class SslCertificateExpiredException : SslCertificateVerifyException
         // inserts.
         certificateHasExpired = true;
     }
-    public override java.util.Date getValidFrom()
+    public virtual java.util.Date getValidFrom()
     {
         return validFrom;
     }
-    public override java.util.Date getValidTo()
+    public virtual java.util.Date getValidTo()
     {
         return validTo;
     }
-    public override bool hasExpired()
+    public virtual bool hasExpired()
     {
         return certificateHasExpired;
     }

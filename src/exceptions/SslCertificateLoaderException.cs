@@ -12,7 +12,7 @@ public class SslCertificateLoaderException : SslCertificateException
         this.failedCertificateExceptions = new java.io.IOException[]{};
         this.loadedNoCertificates = false;
     }
-    public override void  addCertificateFileName(System.String filename, java.io.IOException e)
+    public virtual void  addCertificateFileName(System.String filename, java.io.IOException e)
     {
         // A null file name drops the whole entry, exception included. A null exception is kept and
         // only leaves out the bracketed text.
@@ -31,20 +31,20 @@ public class SslCertificateLoaderException : SslCertificateException
         tempE[tempE.Length - 1] = e;
         failedCertificateExceptions = tempE;
     }
-    public override void  setFailedToLoadAnyCertificates()
+    public virtual void  setFailedToLoadAnyCertificates()
     {
         this.loadedNoCertificates = true;
     }
-    public override bool failedToLoadAnyCertificates()
+    public virtual bool failedToLoadAnyCertificates()
     {
         return this.loadedNoCertificates;
     }
-    public override System.String[] getCertificateFileNames()
+    public virtual System.String[] getCertificateFileNames()
     {
         // Returns the live internal array, not a copy.
         return failedCertificates;
     }
-    public override java.io.IOException[] getCertificateExceptions()
+    public virtual java.io.IOException[] getCertificateExceptions()
     {
         return failedCertificateExceptions;
     }

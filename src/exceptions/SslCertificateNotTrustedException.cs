@@ -18,7 +18,7 @@ public class SslCertificateNotTrustedException : SslCertificateVerifyException
     {
         issuer = null;
     }
-    public override System.String getIssuerCommonName()
+    public virtual System.String getIssuerCommonName()
     {
         return issuer;
     }

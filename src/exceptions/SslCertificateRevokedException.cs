@@ -24,20 +24,20 @@ public class SslCertificateRevokedException : SslCertificateNotTrustedException
         this.revocationDate = null;
         this.reason = reason;
     }
-    public override java.math.BigInteger getSerialNumber()
+    public virtual java.math.BigInteger getSerialNumber()
     {
         return null;
     }
-    public override System.String getRevokedByName()
+    public virtual System.String getRevokedByName()
     {
         // This throws if revokedBy is null, and getErrorMessageInserts always calls it.
         return revokedBy.getName();
     }
-    public override java.util.Date getRevocationDate()
+    public virtual java.util.Date getRevocationDate()
     {
         return null;
     }
-    public override int getRevocationReason()
+    public virtual int getRevocationReason()
     {
         return 0;
     }

@@ -11,11 +11,11 @@ public class SslCertificateVerifyException : SslException
     public SslCertificateVerifyException(int error):base(error)
     {
     }
-    public override void  setCertificateName(System.String fullName)
+    public virtual void  setCertificateName(System.String fullName)
     {
         certificateName = fullName;
     }
-    public override System.String getCertificateName()
+    public virtual System.String getCertificateName()
     {
         return certificateName;
     }

@@ -12,7 +12,7 @@ public class SslCipherSuiteException : SslProtocolException
     {
         this.acceptableCipherSuites = new System.String[]{cs};
     }
-    public override System.String[] getAcceptableCipherSuites()
+    public virtual System.String[] getAcceptableCipherSuites()
     {
         return acceptableCipherSuites;
     }

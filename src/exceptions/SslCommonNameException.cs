@@ -14,11 +14,11 @@ public class SslCommonNameException : SslCertificateVerifyException
         this.expected = expected != null?com.ms.vjsharp.lang.StringImpl.trim(expected):"";
         this.received = received != null?com.ms.vjsharp.lang.StringImpl.trim(received):"";
     }
-    public override System.String getExpectedCommonName()
+    public virtual System.String getExpectedCommonName()
     {
         return expected;
     }
-    public override System.String getReceivedCommonName()
+    public virtual System.String getReceivedCommonName()
     {
         return received;
     }

@@ -44,15 +44,15 @@ public partial class SslException : java.io.IOException
     [System.ObsoleteAttribute()]
     private int error;
     private System.String errorString;
-    public override void  setWrappedException(java.lang.Throwable t)
+    public virtual void  setWrappedException(java.lang.Throwable t)
     {
         wrappedException = t;
     }
-    public override System.String getErrorMessageCode()
+    public virtual System.String getErrorMessageCode()
     {
         return "internal.unknownError";
     }
-    public override System.Object[] getErrorMessageInserts()
+    public virtual System.Object[] getErrorMessageInserts()
     {
         // A string from the string constructor replaces the numeric code as the insert.
         return errorString == null?new System.Object[]{new java.lang.Integer(this.error)}:new System.Object[]{errorString};
@@ -177,7 +177,7 @@ public partial class SslException : java.io.IOException
         this.errorString = error;
     }
     [System.ObsoleteAttribute()]
-    public override int getError()
+    public virtual int getError()
     {
         return error;
     }

@@ -42,22 +42,22 @@ namespace com.obrotro.sdk.security.exceptions
 			unrecognisedExtension = criticalExtension;
 		}
 
-		public override int getReasonCode()
+		public virtual int getReasonCode()
 		{
 			return reasonCode;
 		}
 
-		public override Date getEffectiveDate()
+		public virtual Date getEffectiveDate()
 		{
 			return effectiveDate;
 		}
 
-		public override Date getNextUpdate()
+		public virtual Date getNextUpdate()
 		{
 			return nextUpdate;
 		}
 
-		public override string getUnrecognisedExtension()
+		public virtual string getUnrecognisedExtension()
 		{
 			return unrecognisedExtension;
 		}

@@ -28,12 +28,12 @@ namespace com.obrotro.sdk.security.exceptions
 			attemptedUrl = null;
 		}
 
-		public override string getIssuerName()
+		public virtual string getIssuerName()
 		{
 			return issuerName;
 		}
 
-		public override string[] getAttemptedUrl()
+		public virtual string[] getAttemptedUrl()
 		{
 			return attemptedUrl;
 		}

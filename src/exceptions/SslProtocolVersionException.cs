@@ -35,13 +35,13 @@ namespace com.obrotro.sdk.security.exceptions
 			this.offeredString = offeredString;
 		}
 
-		public override com.obrotro.sdk.security.ssl.SslProtocolVersion[]
+		public virtual com.obrotro.sdk.security.ssl.SslProtocolVersion[]
 			getAcceptableProtocols()
 		{
 			return acceptableProtocols;
 		}
 
-		public override com.obrotro.sdk.security.ssl.SslProtocolVersion[]
+		public virtual com.obrotro.sdk.security.ssl.SslProtocolVersion[]
 			getOfferedProtocols()
 		{
 			return offeredProtocols;

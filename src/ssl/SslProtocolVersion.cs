@@ -33,8 +33,8 @@ namespace com.obrotro.sdk.security.ssl
 
 		public readonly int ord;
 		private static int upperBound;
-		public static readonly SslProtocolVersion SSLV20;
-		public static readonly SslProtocolVersion SSLV30;
-		public static readonly SslProtocolVersion TLSV10;
+		public static readonly SslProtocolVersion SSLV20 = new SslProtocolVersion("SSLv2");
+		public static readonly SslProtocolVersion SSLV30 = new SslProtocolVersion("SSLv3");
+		public static readonly SslProtocolVersion TLSV10 = new SslProtocolVersion("TLSv1");
 	}
 }

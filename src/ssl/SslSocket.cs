@@ -116,6 +116,24 @@ namespace com.obrotro.sdk.security.ssl
 			}
 		}
 
+		/// <summary>
+		/// Ends the SSL session with close_notify, releases the context and closes the underlying
+		/// socket. The streams then fail as closed.
+		/// </summary>
+		public override void close()
+		{
+			lock (this)
+			{
+				if (context != null)
+				{
+					context.close();
+					context = null;
+				}
+
+				impl.close();
+			}
+		}
+
 		public override string ToString()
 		{
 			return impl.ToString();
