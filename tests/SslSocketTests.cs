@@ -37,8 +37,8 @@ namespace com.obrotro.sdk.security.tests
             for (int i = 0; i < 100 && input.available() < 6; i++)
                 Thread.Sleep(20);
             Assert.Equal(6, input.available());
-            Assert.Equal(6, input.read(new sbyte[10]));
             socket.close();
+            Assert.Equal(6, input.read(new sbyte[10]));
             Assert.Equal("Socket Closed", Assert.Throws<java.io.IOException>(() => socket.getInputStream()).getMessage());
             Assert.Equal("Socket Closed", Assert.Throws<java.io.IOException>(() => socket.getOutputStream()).getMessage());
             Assert.Throws<java.io.IOException>(() => input.read());

@@ -138,12 +138,13 @@ namespace com.obrotro.sdk.security.sslsdk
         }
         
         /// <summary>
-        /// Sends close_notify and releases the native context and policy. The streams fail from
-        /// then on, once the bytes already decrypted are read.
+        /// Sends close_notify and releases the native context and policy. The input stream decrypts
+        /// no more; the streams fail from then on, once the bytes already decrypted are read.
         /// </summary>
         public virtual void close()
         {
             java.io.IOException closed = new java.io.IOException("Socket Closed");
+            inputStream.setConnectionClosed();
             inputStream.setIOException(closed);
             outputStream.setIOException(closed);
             

@@ -132,7 +132,6 @@ namespace java.io
         }
 
         public string getPath() { return path; }
-        public override string ToString() { return path; }
     }
 
     /// <summary>Text output over a TextWriter, or over a Stream as UTF-8; flushed after every call.</summary>
@@ -152,7 +151,6 @@ namespace java.io
 
         public virtual void print(string s) { lock (this) { var w = target(); w.Write(s ?? "null"); w.Flush(); } }
         public virtual void println(string s) { lock (this) { var w = target(); w.WriteLine(s ?? "null"); w.Flush(); } }
-        public virtual void flush() { lock (this) target().Flush(); }
     }
 
     /// <summary>Text output over a TextWriter, or over a Stream as UTF-8; flushed after every call.</summary>
@@ -165,6 +163,5 @@ namespace java.io
 
         public virtual void print(string s) { lock (writer) { writer.Write(s ?? "null"); writer.Flush(); } }
         public virtual void println(string s) { lock (writer) { writer.WriteLine(s ?? "null"); writer.Flush(); } }
-        public virtual void flush() { lock (writer) writer.Flush(); }
     }
 }

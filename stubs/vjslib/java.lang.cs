@@ -76,13 +76,9 @@ namespace java.lang
 
         public Integer(int value) { this.value = value; }
 
-        public int intValue() { return value; }
-
         public static string toHexString(int i) { return ((uint)i).ToString("x", CultureInfo.InvariantCulture); }
 
         public override string ToString() { return value.ToString(CultureInfo.InvariantCulture); }
-        public override bool Equals(object o) { return o is Integer other && other.value == value; }
-        public override int GetHashCode() { return value; }
     }
 
     public sealed class StringBuffer
@@ -126,7 +122,5 @@ namespace java.lang
 
         /// <summary>Java's binary name: namespace-qualified, nested types joined with '$'.</summary>
         public string getName() { return type.FullName.Replace('+', '$'); }
-
-        public override string ToString() { return (type.IsInterface ? "interface " : "class ") + getName(); }
     }
 }

@@ -14,7 +14,5 @@ namespace java.math
         }
 
         public override string ToString() { return value.ToString(CultureInfo.InvariantCulture); }
-        public override bool Equals(object o) { return o is BigInteger other && other.value.Equals(value); }
-        public override int GetHashCode() { return value.GetHashCode(); }
     }
 }

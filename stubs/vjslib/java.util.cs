@@ -21,17 +21,7 @@ namespace java.util
 
     public class MissingResourceException : java.lang.RuntimeException
     {
-        private readonly string className;
-        private readonly string key;
-
-        public MissingResourceException(string message, string className, string key) : base(message)
-        {
-            this.className = className;
-            this.key = key;
-        }
-
-        public virtual string getClassName() { return className; }
-        public virtual string getKey() { return key; }
+        public MissingResourceException(string message) : base(message) { }
     }
 
     /// <summary>A synchronized growable list of objects.</summary>
@@ -97,7 +87,6 @@ namespace java.util
 
         public virtual long getTime() { return time; }
         public virtual bool after(Date when) { return time > when.getTime(); }
-        public virtual bool before(Date when) { return time < when.getTime(); }
 
         /// <summary>Java's "EEE MMM dd HH:mm:ss zzz yyyy", in UTC.</summary>
         public override string ToString()
@@ -105,9 +94,6 @@ namespace java.util
             return DateTimeOffset.FromUnixTimeMilliseconds(time).UtcDateTime
                 .ToString("ddd MMM dd HH:mm:ss 'UTC' yyyy", CultureInfo.InvariantCulture);
         }
-
-        public override bool Equals(object o) { return o is Date d && d.getTime() == time; }
-        public override int GetHashCode() { return (int)time ^ (int)(time >> 32); }
     }
 
     public sealed class Locale
@@ -115,7 +101,7 @@ namespace java.util
         private readonly string language;
         private readonly string country;
 
-        public Locale(string language, string country)
+        private Locale(string language, string country)
         {
             this.language = language.ToLowerInvariant();
             this.country = country.ToUpperInvariant();
@@ -137,8 +123,6 @@ namespace java.util
 
         public string getLanguage() { return language; }
         public string getCountry() { return country; }
-
-        public override string ToString() { return country.Length == 0 ? language : language + "_" + country; }
     }
 
     public abstract class ResourceBundle
@@ -151,7 +135,7 @@ namespace java.util
             object value = handleGetObject(key);
             if (value == null)
                 throw new MissingResourceException("Can't find resource for bundle " + java.lang.Class.FromType(GetType()).getName()
-                    + ", key " + key, GetType().FullName, key);
+                    + ", key " + key);
             return value;
         }
 
