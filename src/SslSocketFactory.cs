@@ -96,7 +96,7 @@ namespace com.obrotro.sdk.security
 		[JavaThrownExceptions("2;java/io/IOException;com/obrotro/sdk/security/exceptions/SslException;")]
 		public static java.net.Socket createSocket(java.net.Socket lower, ConnectionModel model)
 		{
-			SSLContext context = createNativeContext(lower, model, model.getCommonName().ToString());
+			SSLContext context = createNativeContext(lower, model, model.getCommonName() != null ? model.getCommonName() : getHostName(lower));
 			try
 			{
 				context.performSslClientHandshake();
@@ -158,7 +158,7 @@ namespace com.obrotro.sdk.security
 		[JavaThrownExceptions("2;java/io/IOException;com/obrotro/sdk/security/exceptions/SslException;")]
 		public static java.net.Socket createMultiplexedSocket(java.net.Socket relay, ConnectionModel model, System.String finalHost, int finalPort)
 		{
-			SSLContext context = createNativeContext(relay, model, model.getCommonName().ToString());
+			SSLContext context = createNativeContext(relay, model, model.getCommonName() != null ? model.getCommonName() : getHostName(relay));
 			try
 			{
 				context.performMultiplexedClientHandshake(finalHost, finalPort);
@@ -168,6 +168,17 @@ namespace com.obrotro.sdk.security
 				throw;
 			}
 			return new SslSocket(relay, context);
+		}
+		
+		/// <summary>
+		/// The host that an SSL session over an open socket runs to: a SOCKS5 socket's destination,
+		/// else the socket's remote host.
+		/// </summary>
+		private static System.String getHostName(java.net.Socket socket)
+		{
+			if (socket is com.obrotro.sdk.security.socks.Socks5Socket)
+				return ((com.obrotro.sdk.security.socks.Socks5Socket) socket).getDestinationHost();
+			return socket.getInetAddress().getHostName();
 		}
 		
 		private static ConnectionModel removeTlsProtocol(ConnectionModel model)

@@ -31,6 +31,21 @@ namespace com.obrotro.sdk.security.tests
             AssertText(new SslCertificateExpiredException(), "The certificate has expired.");
         }
 
+        class Name : java.security.Principal
+        {
+            public string getName() { return "CN=ca"; }
+            public override string ToString() { return getName(); }
+        }
+
+        [Fact]
+        public void RevokedCertificateNamesSerialDateAndReason()
+        {
+            java.util.Date on = new java.util.Date(0);
+            SslCertificateRevokedException e = new SslCertificateRevokedException(new Name(), new java.math.BigInteger("42"), new Name(), on, 1);
+            e.setCertificateName("CN=leaf");
+            AssertText(e, "The certificate CN=leaf with serial number 42 was revoked by CN=ca on " + on + ", reason: KEY_COMPROMISE.");
+        }
+
         [Fact]
         public void ProtocolVersionRefusedAndMismatched()
         {

@@ -18,11 +18,14 @@ namespace com.obrotro.sdk.security.tests
             socket.close();
         }
 
-        [Fact]
-        public void EchoesThroughAnOpenSocketToTheRelay()
+        /// <summary>With no common name, the expected name is the relay's host.</summary>
+        [Theory]
+        [InlineData("localhost")]
+        [InlineData(null)]
+        public void EchoesThroughAnOpenSocketToTheRelay(string commonName)
         {
             ConnectionModel model = new ALLConnectionModel();
-            model.setCommonName("localhost");
+            model.setCommonName(commonName);
             java.net.Socket relay = SocketFactory.createSocket(Hosts.Host, hosts.RelayPort);
             java.net.Socket socket = SocketFactory.createMultiplexedSslSocket(relay, "localhost", hosts.EchoPort, model);
             Assert.Equal("relay socket\n", Hosts.RoundTrip(socket, "relay socket\n"));

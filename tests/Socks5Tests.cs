@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -42,14 +43,15 @@ namespace com.obrotro.sdk.security.tests
             Assert.Equal("The SOCKS5 connection failed: 5.", e.getMessage());
         }
 
-        /// <summary>A fake proxy answers the greeting, then the CONNECT, with these bytes and closes.</summary>
+        /// <summary>A fake proxy answers the greeting (in two writes when split), then the CONNECT, with these bytes and closes.</summary>
         [Theory]
         [InlineData(new byte[] { 5, 0xff }, null, Socks5Exception.PROXY_UNABLE_TO_COMPLY)]
         [InlineData(new byte[] { 5 }, null, Socks5Exception.PREMATURE_EOF)]
         [InlineData(new byte[] { 5, 0 }, new byte[] { 4, 0, 0, 1, 127, 0, 0, 1, 0, 80 }, Socks5Exception.PROXY_UNABLE_TO_COMPLY)]
         [InlineData(new byte[] { 5, 0 }, new byte[] { 5, 0, 0, 9, 127, 0, 0, 1, 0, 80 }, Socks5Exception.UNSUPPORTED_ADDRESS_TYPE)]
         [InlineData(new byte[] { 5, 0 }, new byte[] { 5, 0, 0, 1, 127, 0 }, Socks5Exception.PREMATURE_EOF)]
-        public void BadProxyRepliesGiveTheirCodes(byte[] methodSelection, byte[] connectReply, int code)
+        [InlineData(new byte[] { 5, 0 }, new byte[] { 5, 5, 0, 1, 127, 0, 0, 1, 0, 80 }, Socks5Exception.CONNECTION_REFUSED, true)]
+        public void BadProxyRepliesGiveTheirCodes(byte[] methodSelection, byte[] connectReply, int code, bool splitMethodSelection = false)
         {
             TcpListener fake = new TcpListener(IPAddress.Loopback, 0);
             fake.Start();
@@ -57,13 +59,24 @@ namespace com.obrotro.sdk.security.tests
             {
                 using (TcpClient c = fake.AcceptTcpClient())
                 {
-                    NetworkStream s = c.GetStream();
-                    s.ReadExactly(new byte[3]);
-                    s.Write(methodSelection);
-                    if (connectReply != null)
+                    try
                     {
-                        s.ReadExactly(new byte[7 + "example.org".Length]);
-                        s.Write(connectReply);
+                        NetworkStream s = c.GetStream();
+                        s.ReadExactly(new byte[3]);
+                        int first = splitMethodSelection ? 1 : methodSelection.Length;
+                        s.Write(methodSelection, 0, first);
+                        if (splitMethodSelection)
+                            Thread.Sleep(200);
+                        s.Write(methodSelection, first, methodSelection.Length - first);
+                        if (connectReply != null)
+                        {
+                            s.ReadExactly(new byte[7 + "example.org".Length]);
+                            s.Write(connectReply);
+                        }
+                    }
+                    catch (IOException)
+                    {
+                        // the client gave up early; the assertion below says why
                     }
                 }
             });

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using com.obrotro.sdk.security.exceptions;
 using com.obrotro.sdk.security.ssl;
+using com.obrotro.sdk.security.sslsdk;
 using Xunit;
 
 namespace com.obrotro.sdk.security.tests
@@ -44,12 +45,15 @@ namespace com.obrotro.sdk.security.tests
             Assert.Throws<java.io.IOException>(() => input.read());
         }
 
-        [Fact]
-        public void SslRunsOverASocks5Socket()
+        /// <summary>With no common name, the expected name is the SOCKS5 destination's.</summary>
+        [Theory]
+        [InlineData("localhost")]
+        [InlineData(null)]
+        public void SslRunsOverASocks5Socket(string commonName)
         {
-            java.net.Socket socks = SocketFactory.createSocks5Socket(Hosts.Host, hosts.SocksPort, Hosts.Host, hosts.SslPort);
+            java.net.Socket socks = SocketFactory.createSocks5Socket(Hosts.Host, hosts.SocksPort, "localhost", hosts.SslPort);
             ConnectionModel model = new COMConnectionModel();
-            model.setCommonName("localhost");
+            model.setCommonName(commonName);
             java.net.Socket socket = SocketFactory.createSslSocket(socks, model);
             Assert.Equal("ssl in socks\n", Hosts.RoundTrip(socket, "ssl in socks\n"));
             socket.close();
@@ -80,6 +84,17 @@ namespace com.obrotro.sdk.security.tests
             ConnectionModel model = new ALLConnectionModel();
             model.setSslRevocationLookup(null, 3);
             Assert.Throws<SslNoCRLException>(() => SocketFactory.createSslSocket(Hosts.Host, hosts.SslPort, model));
+        }
+
+        [Fact]
+        public void NativePolicyHandleIsReleasedOnceAndCanBeMadeAgain()
+        {
+            SSLNativeLibraryPolicy policy = new SSLNativeLibraryPolicy();
+            Assert.Equal(0, policy.create());
+            Assert.Equal(0, policy.destroy());
+            Assert.Equal(0, policy.create());
+            Assert.Equal(0, policy.destroy());
+            Assert.Equal(1, policy.destroy());
         }
 
         [Fact]

@@ -14,8 +14,10 @@ public class SslCertificateRevokedException : SslCertificateNotTrustedException
     /// </summary>
     public SslCertificateRevokedException(java.security.Principal issuer, java.math.BigInteger serialNumber, java.security.Principal revokedBy, java.util.Date revocationDate, int reason):base(issuer)
     {
+        this.serialNumber = serialNumber.ToString();
         this.revokedBy = revokedBy;
         this.revocationDate = revocationDate;
+        this.reason = reason >= 0 && reason < reasonString.Length ? reasonString[reason] : null;
     }
     public SslCertificateRevokedException(java.security.Principal issuer, System.String serialNumber, java.security.Principal revokedBy, System.String reason):base(issuer)
     {
@@ -35,7 +37,7 @@ public class SslCertificateRevokedException : SslCertificateNotTrustedException
     }
     public virtual java.util.Date getRevocationDate()
     {
-        return null;
+        return revocationDate;
     }
     public virtual int getRevocationReason()
     {

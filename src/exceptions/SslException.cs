@@ -112,6 +112,7 @@ public partial class SslException : java.io.IOException
         sbyte[] buf = new sbyte[size];
         byte[] tmp = new byte[size];
         s.Read(tmp, 0, size);
+        s.Close();
         for (int j = 0; j < size; j ++)
             buf[j] = (sbyte)tmp[j];
 

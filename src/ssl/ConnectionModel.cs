@@ -169,7 +169,7 @@ namespace com.obrotro.sdk.security.ssl
 		
 		public override bool Equals(System.Object other)
 		{
-			return ToString().Equals(other.ToString());
+			return other != null && ToString().Equals(other.ToString());
 		}
 		
 		public override int GetHashCode()

@@ -43,6 +43,7 @@ namespace com.obrotro.sdk.security.sslsdk
             if (!policy.Equals(System.IntPtr.Zero))
             {
                 SSLPDestroy(policy);
+                policy = System.IntPtr.Zero;
                 
                 return 0;
             }

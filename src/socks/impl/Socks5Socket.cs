@@ -263,23 +263,16 @@ namespace com.obrotro.sdk.security.socks.impl
 		}
 
 		/// <summary>
-		/// The reply must be 2 bytes: version 5 and the accepted "no authentication" method. A
-		/// short read and any other reply raise different codes. On success this moves on to the
-		/// connect request.
+		/// The reply must be 2 bytes: version 5 and the accepted "no authentication" method. The
+		/// proxy closing first and any other reply raise different codes. On success this moves on
+		/// to the connect request.
 		/// </summary>
 		private void receiveMethodSelection()
 		{
 			Socks5Socket socket = this;
 			sbyte[] responseBuf;
 
-			responseBuf = new sbyte[2];
-
-			if (impl.getInputStream().read(responseBuf) <
-					responseBuf.Length)
-			{
-				throw new
-					com.obrotro.sdk.security.exceptions.Socks5Exception(11);
-			}
+			responseBuf = readFully(2);
 
 			if (responseBuf[0] != 0x05 || responseBuf[1] != 0x00)
 			{
