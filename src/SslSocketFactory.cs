@@ -60,7 +60,7 @@ namespace com.obrotro.sdk.security
 			}
 			
 			if (sslSocket == null)
-				throw new SslException(0);
+				throw new SslException(SslException.UNKNOWN_ERROR);
 			return sslSocket;
 		}
 		[JavaThrownExceptions("3;java/net/UnknownHostException;java/io/IOException;com/obrotro/sdk/security/exceptions/SslException;")]
@@ -122,7 +122,7 @@ namespace com.obrotro.sdk.security
 			}
 			
 			if (sslSocket == null)
-				throw new SslException(0);
+				throw new SslException(SslException.UNKNOWN_ERROR);
 			return sslSocket;
 		}
 		[JavaThrownExceptions("3;java/net/UnknownHostException;java/io/IOException;com/obrotro/sdk/security/exceptions/SslException;")]

@@ -7,7 +7,7 @@ public class SslAlertException : SslProtocolException
     private System.String alertName;
     private bool alertReceived;
     private bool fatal;
-    public SslAlertException(bool alertReceived, int alertID, System.String alertName, bool fatal):base(16)
+    public SslAlertException(bool alertReceived, int alertID, System.String alertName, bool fatal):base(SslException.CORRUPT_PACKET)
     {
         this.alertID = alertID;
         this.alertName = alertName;

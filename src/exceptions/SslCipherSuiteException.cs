@@ -4,11 +4,11 @@ namespace com.obrotro.sdk.security.exceptions
 public class SslCipherSuiteException : SslProtocolException
 {
     private System.String[] acceptableCipherSuites;
-    public SslCipherSuiteException(System.String[] acceptableCipherSuites):base(8)
+    public SslCipherSuiteException(System.String[] acceptableCipherSuites):base(SslException.PROTOCOL_ERROR)
     {
         this.acceptableCipherSuites = acceptableCipherSuites;
     }
-    public SslCipherSuiteException(System.String cs):base(8)
+    public SslCipherSuiteException(System.String cs):base(SslException.PROTOCOL_ERROR)
     {
         this.acceptableCipherSuites = new System.String[]{cs};
     }

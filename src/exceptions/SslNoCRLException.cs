@@ -9,7 +9,7 @@ namespace com.obrotro.sdk.security.exceptions
 		private string[] attemptedUrl;
 
 		public SslNoCRLException(string issuerName,
-			string[] attemptedUrl):base(2)
+			string[] attemptedUrl):base(SslException.NETWORK_ERROR)
 		{
 
 			this.issuerName = null;
@@ -21,7 +21,7 @@ namespace com.obrotro.sdk.security.exceptions
 		/// <summary>
 		/// Leaves issuer and URLs null, so both getters return null.
 		/// </summary>
-		public SslNoCRLException():base(2)
+		public SslNoCRLException():base(SslException.NETWORK_ERROR)
 		{
 
 			issuerName = null;

@@ -9,7 +9,7 @@ namespace com.obrotro.sdk.security.exceptions
 	public class SslProtocolVersionException:SslProtocolException
 	{
 		public SslProtocolVersionException(SslProtocolVersion[] offeredProtocols,
-			SslProtocolVersion[] acceptableProtocols):base(8)
+			SslProtocolVersion[] acceptableProtocols):base(SslException.PROTOCOL_ERROR)
 		{
 
 			this.offeredProtocols = null;
@@ -24,7 +24,7 @@ namespace com.obrotro.sdk.security.exceptions
 		/// Note the order: acceptable first, then offered. A null offeredString reports a refusal.
 		/// </summary>
 		public SslProtocolVersionException(string acceptableString,
-			string offeredString):base(8)
+			string offeredString):base(SslException.PROTOCOL_ERROR)
 		{
 
 			offeredProtocols = null;

@@ -91,13 +91,13 @@ namespace com.obrotro.sdk.security.sslsdk
                     break;
                 
                 case SSLNativeLibraryErrors.SOCKS5_EXCEPTION_REDIRECTION:
-                    // The redirection codes differ only in the third argument, 0 here and 2 for
-                    // the policy variant.
-                    exception = new Socks5RedirectionException(context.getStringErrorParameter(0), context.getIntErrorParameter(1), 0);
+                    // The redirection codes differ only in the third argument, UNKNOWN_ERROR here
+                    // and RULESET_PROHIBITS for the policy variant.
+                    exception = new Socks5RedirectionException(context.getStringErrorParameter(0), context.getIntErrorParameter(1), Socks5Exception.UNKNOWN_ERROR);
                     break;
                 
                 case SSLNativeLibraryErrors.SOCKS5_EXCEPTION_REDIRECTION_POLICY:
-                    exception = new Socks5RedirectionException(context.getStringErrorParameter(0), context.getIntErrorParameter(1), 2);
+                    exception = new Socks5RedirectionException(context.getStringErrorParameter(0), context.getIntErrorParameter(1), Socks5Exception.RULESET_PROHIBITS);
                     break;
             }
             

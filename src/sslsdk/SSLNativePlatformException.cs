@@ -9,7 +9,7 @@ namespace com.obrotro.sdk.security.sslsdk
 	/// </summary>
 	public class SSLNativePlatformException : SslException
     {
-    	public SSLNativePlatformException() : base(0)
+    	public SSLNativePlatformException() : base(SslException.UNKNOWN_ERROR)
         {
         }
                 

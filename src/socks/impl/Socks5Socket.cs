@@ -276,7 +276,7 @@ namespace com.obrotro.sdk.security.socks.impl
 
 			if (responseBuf[0] != 0x05 || responseBuf[1] != 0x00)
 			{
-				throw new com.obrotro.sdk.security.exceptions.Socks5Exception(10);
+				throw new com.obrotro.sdk.security.exceptions.Socks5Exception(com.obrotro.sdk.security.exceptions.Socks5Exception.PROXY_UNABLE_TO_COMPLY);
 			}
 
 			socket.sendConnectRequest();

@@ -40,7 +40,7 @@ namespace com.obrotro.sdk.security.socks.impl
 
 			if (reply[0] != 0x05)
 			{
-				throw new com.obrotro.sdk.security.exceptions.Socks5Exception(10);
+				throw new com.obrotro.sdk.security.exceptions.Socks5Exception(com.obrotro.sdk.security.exceptions.Socks5Exception.PROXY_UNABLE_TO_COMPLY);
 			}
 
 			if (reply[1] != 0x00)
@@ -60,7 +60,7 @@ namespace com.obrotro.sdk.security.socks.impl
 					boundHostName = new System.Net.IPAddress((byte[]) (object) readFully(16)).ToString();
 					break;
 				default:
-					throw new com.obrotro.sdk.security.exceptions.Socks5Exception(8);
+					throw new com.obrotro.sdk.security.exceptions.Socks5Exception(com.obrotro.sdk.security.exceptions.Socks5Exception.UNSUPPORTED_ADDRESS_TYPE);
 			}
 
 			sbyte[] port = readFully(2);
@@ -79,7 +79,7 @@ namespace com.obrotro.sdk.security.socks.impl
 				int count = impl.getInputStream().read(buf, done, length - done);
 				if (count < 0)
 				{
-					throw new com.obrotro.sdk.security.exceptions.Socks5Exception(11);
+					throw new com.obrotro.sdk.security.exceptions.Socks5Exception(com.obrotro.sdk.security.exceptions.Socks5Exception.PREMATURE_EOF);
 				}
 				done += count;
 			}
