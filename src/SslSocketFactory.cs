@@ -24,14 +24,13 @@ namespace com.obrotro.sdk.security
 		[JavaThrownExceptions("1;com/obrotro/sdk/security/exceptions/SslCryptographyException;")]
 		public static void  preSeed()
 		{
-			System.Object obj = classObject;
-			System.Threading.Monitor.Enter(obj);
+			System.Threading.Monitor.Enter(classObject);
 			try
 			{
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(obj);
+				System.Threading.Monitor.Exit(classObject);
 			}
 		}
 		
@@ -203,7 +202,7 @@ namespace com.obrotro.sdk.security
 		{
 			for (java.util.Enumeration e = model.enumerateAllowedProtocols(); e.hasMoreElements(); )
 			{
-				if (version.Equals((SslProtocolVersion) e.nextElement()))
+				if (version.Equals(e.nextElement()))
 				{
 					return true;
 				}

@@ -18,7 +18,7 @@ namespace com.obrotro.sdk.security.exceptions
 		{
 			object[] inserts = new object[1];
 			// Boxed as a Java Integer so the formatter receives an object.
-			inserts[0] = new java.lang.Integer(((SslException) this).getError());
+			inserts[0] = new java.lang.Integer(getError());
 			return inserts;
 		}
 	}

@@ -10,12 +10,10 @@ namespace com.obrotro.sdk.security.ssl
 	{
 		public ALLConnectionModel():base()
 		{
-			System.String[] tempAux = new System.String[] { "TLS_RSA_WITH_RC4_128_SHA", "TLS_RSA_WITH_RC4_128_MD5", "TLS_RSA_WITH_3DES_EDE_CBC_SHA" };
-			suites = tempAux;
+			suites = new System.String[] { "TLS_RSA_WITH_RC4_128_SHA", "TLS_RSA_WITH_RC4_128_MD5", "TLS_RSA_WITH_3DES_EDE_CBC_SHA" };
 			for (java.util.Enumeration e = ConnectionModel.enumerateSupportedProtocols(); e.hasMoreElements(); )
 			{
-				SslProtocolVersion version = (SslProtocolVersion) e.nextElement();
-				addAllowedProtocol(version);
+				addAllowedProtocol((SslProtocolVersion) e.nextElement());
 			}
 		}
 	}

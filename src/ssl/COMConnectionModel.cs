@@ -8,8 +8,7 @@ namespace com.obrotro.sdk.security.ssl
 	{
 		public COMConnectionModel():base()
 		{
-			System.String[] tempAux = new System.String[] { "TLS_RSA_WITH_RC4_128_SHA", "TLS_RSA_WITH_RC4_128_MD5" };
-			suites = tempAux;
+			suites = new System.String[] { "TLS_RSA_WITH_RC4_128_SHA", "TLS_RSA_WITH_RC4_128_MD5" };
 			for (java.util.Enumeration e = ConnectionModel.enumerateSupportedProtocols(); e.hasMoreElements(); )
 			{
 				addAllowedProtocol((SslProtocolVersion) e.nextElement());

@@ -10,8 +10,7 @@ namespace com.obrotro.sdk.security.ssl
 	{
 		public GOVConnectionModel():base()
 		{
-			System.String[] tempAux = new System.String[] { "TLS_RSA_WITH_3DES_EDE_CBC_SHA" };
-			suites = tempAux;
+			suites = new System.String[] { "TLS_RSA_WITH_3DES_EDE_CBC_SHA" };
 			for (java.util.Enumeration e = ConnectionModel.enumerateSupportedProtocols(); e.hasMoreElements(); )
 			{
 				addAllowedProtocol((SslProtocolVersion) e.nextElement());

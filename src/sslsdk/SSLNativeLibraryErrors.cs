@@ -63,9 +63,7 @@ namespace com.obrotro.sdk.security.sslsdk
         /// </summary>
         static public java.io.IOException generateException(SSLNativeLibraryContext context)
         {
-            java.io.IOException exception = null;
-            
-            exception = SSLNativeLibraryErrors.generateSocks5Exception(context);
+            java.io.IOException exception = SSLNativeLibraryErrors.generateSocks5Exception(context);
             
             if (exception == null)
             {
@@ -197,7 +195,7 @@ namespace com.obrotro.sdk.security.sslsdk
                 case SSLNativeLibraryErrors.SSL_PROTOCOL_EXCEPTION_PROTOCOL_VERSION_REFUSED:
                     // The refused variant reads only one version string and passes null as the
                     // second.
-                    exception = new SslProtocolVersionException(context.getStringErrorParameter(0), (String)null);
+                    exception = new SslProtocolVersionException(context.getStringErrorParameter(0), null);
                     break;
                 
                 // Codes 25 to 28 differ only in the first flag, true when received, and the last

@@ -71,7 +71,7 @@ namespace com.obrotro.sdk.security.sslsdk
 			if (data.Length > maxData)
 			{
 				sbyte[] newData = new sbyte[maxData];
-				java.lang.System.arraycopy((System.Array) data, 0, (System.Array) newData, 0, maxData);
+				java.lang.System.arraycopy(data, 0, newData, 0, maxData);
 				@out.write(data, maxData, data.Length - maxData);
 				data = newData;
 			}
@@ -80,12 +80,10 @@ namespace com.obrotro.sdk.security.sslsdk
 		
 		public UnencryptedOutputStream(SSLContext context):base()
 		{
-			{
-				@out = new java.io.ByteArrayOutputStream();
-				ioException = null;
-				
-				this.context = context;
-			}
+			@out = new java.io.ByteArrayOutputStream();
+			ioException = null;
+			
+			this.context = context;
 		}
 		[JavaFlags(4227076)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -228,13 +228,11 @@ namespace com.obrotro.sdk.security.socks.impl
 		public virtual void connect(string destinationHost,
 			int destinationPort)
 		{
-			Socks5Socket socket = this;
-
 			try
 			{
 				this.destinationHost = destinationHost;
 				this.destinationPort = destinationPort;
-				socket.beginSocks5Handshake();
+				beginSocks5Handshake();
 			}
 			catch (java.io.IOException)
 			{
@@ -249,17 +247,14 @@ namespace com.obrotro.sdk.security.socks.impl
 		/// </summary>
 		private void beginSocks5Handshake()
 		{
-			Socks5Socket socket = this;
-			sbyte[] body;
-
-			body = new sbyte[3];
+			sbyte[] body = new sbyte[3];
 
 			body[0] = 0x05;
 			body[1] = 0x01;
 			body[2] = 0x00;
 			impl.getOutputStream().write(body);
 			impl.getOutputStream().flush();
-			socket.receiveMethodSelection();
+			receiveMethodSelection();
 		}
 
 		/// <summary>
@@ -269,17 +264,14 @@ namespace com.obrotro.sdk.security.socks.impl
 		/// </summary>
 		private void receiveMethodSelection()
 		{
-			Socks5Socket socket = this;
-			sbyte[] responseBuf;
-
-			responseBuf = readFully(2);
+			sbyte[] responseBuf = readFully(2);
 
 			if (responseBuf[0] != 0x05 || responseBuf[1] != 0x00)
 			{
 				throw new com.obrotro.sdk.security.exceptions.Socks5Exception(com.obrotro.sdk.security.exceptions.Socks5Exception.PROXY_UNABLE_TO_COMPLY);
 			}
 
-			socket.sendConnectRequest();
+			sendConnectRequest();
 		}
 
 		/// <summary>
