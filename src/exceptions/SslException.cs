@@ -164,7 +164,6 @@ public partial class SslException : java.io.IOException
     public SslException(int error)
     {
         this.wrappedException = null;
-        this.error = 0;
         this.errorString = null;
         // The int constructor leaves errorString null, which makes the inserts fall back to this
         // number.
@@ -174,7 +173,6 @@ public partial class SslException : java.io.IOException
     {
         this.wrappedException = null;
         this.error = 0;
-        this.errorString = null;
         this.errorString = error;
     }
     [System.ObsoleteAttribute()]

@@ -14,7 +14,6 @@ namespace com.obrotro.sdk.security.exceptions
 		public SslInvalidCRLException(int reasonCode):base(reasonCode)
 		{
 
-			this.reasonCode = 0;
 			effectiveDate = null;
 			nextUpdate = null;
 			unrecognisedExtension = null;

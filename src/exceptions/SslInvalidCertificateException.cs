@@ -8,7 +8,6 @@ public class SslInvalidCertificateException : SslCertificateVerifyException
     private System.Object[] inserts;
     public SslInvalidCertificateException(int errorCode):base(SslCertificateVerifyException.CERTIFICATE_ENCODING_ERROR)
     {
-        this.errorCode = 0;
         this.errorCode = errorCode;
         this.messageCode = "sslCertificateVerifyException.invalidCertificate";
         this.inserts = new System.Object[]{new java.lang.Integer(errorCode)};

@@ -12,8 +12,6 @@ namespace com.obrotro.sdk.security.exceptions
 			string[] attemptedUrl):base(SslException.NETWORK_ERROR)
 		{
 
-			this.issuerName = null;
-			this.attemptedUrl = null;
 			this.issuerName = issuerName;
 			this.attemptedUrl = attemptedUrl;
 		}

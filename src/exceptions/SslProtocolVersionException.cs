@@ -12,8 +12,6 @@ namespace com.obrotro.sdk.security.exceptions
 			SslProtocolVersion[] acceptableProtocols):base(SslException.PROTOCOL_ERROR)
 		{
 
-			this.offeredProtocols = null;
-			this.acceptableProtocols = null;
 			this.acceptableString = null;
 			this.offeredString = null;
 			this.offeredProtocols = offeredProtocols;
@@ -29,8 +27,6 @@ namespace com.obrotro.sdk.security.exceptions
 
 			offeredProtocols = null;
 			acceptableProtocols = null;
-			this.acceptableString = null;
-			this.offeredString = null;
 			this.acceptableString = acceptableString;
 			this.offeredString = offeredString;
 		}

@@ -22,10 +22,6 @@ namespace com.obrotro.sdk.security.ssl
 		public SslSocket(java.net.Socket underlying,
 			SSLContext context)
 		{
-			impl = null;
-			sis = null;
-			sos = null;
-			this.context = null;
 			impl = underlying;
 			sis = context.getUnencryptedInputStream();
 			sos = context.getUnencryptedOutputStream();

@@ -15,7 +15,6 @@ namespace com.obrotro.sdk.security.socks.impl
 			int port)
 		{
 
-			impl = null;
 			impl = new java.net.Socket(host, port);
 		}
 
@@ -23,7 +22,6 @@ namespace com.obrotro.sdk.security.socks.impl
 			int port)
 		{
 
-			impl = null;
 			impl = new java.net.Socket(host, port);
 		}
 
@@ -31,7 +29,6 @@ namespace com.obrotro.sdk.security.socks.impl
 			int localPort)
 		{
 
-			impl = null;
 			impl = new java.net.Socket(host, port, localHost, localPort);
 		}
 
@@ -40,7 +37,6 @@ namespace com.obrotro.sdk.security.socks.impl
 			int localPort)
 		{
 
-			impl = null;
 			impl = new java.net.Socket(host, port, localHost, localPort);
 		}
 
@@ -69,7 +65,6 @@ namespace com.obrotro.sdk.security.socks.impl
 			bool stream)
 		{
 
-			impl = null;
 			impl = new java.net.Socket(host, port, stream);
 		}
 
@@ -78,7 +73,6 @@ namespace com.obrotro.sdk.security.socks.impl
 			bool stream)
 		{
 
-			impl = null;
 			impl = new java.net.Socket(host, port, stream);
 		}
 
@@ -154,7 +148,6 @@ namespace com.obrotro.sdk.security.socks.impl
 		public Socks5Socket(string proxyHost, int proxyPort,
 			string destinationHost, int destinationPort)
 		{
-			impl = null;
 			impl = new java.net.Socket(proxyHost, proxyPort);
 			connect(destinationHost, destinationPort);
 		}
@@ -163,7 +156,6 @@ namespace com.obrotro.sdk.security.socks.impl
 			string destinationHost,
 			int destinationPort)
 		{
-			impl = null;
 			impl = new java.net.Socket(proxyHost, proxyPort);
 			connect(destinationHost, destinationPort);
 		}
@@ -174,7 +166,6 @@ namespace com.obrotro.sdk.security.socks.impl
 		public Socks5Socket(java.net.Socket lower, string destinationHost,
 			int destinationPort)
 		{
-			impl = null;
 			impl = lower;
 			connect(destinationHost, destinationPort);
 		}
@@ -184,7 +175,6 @@ namespace com.obrotro.sdk.security.socks.impl
 		/// </summary>
 		public Socks5Socket(java.net.Socket lower)
 		{
-			impl = null;
 			impl = lower;
 		}
 
