@@ -46,15 +46,15 @@ namespace com.obrotro.sdk.security
 		}
 		
 		[JavaThrownExceptions("3;java/net/UnknownHostException;java/io/IOException;com/obrotro/sdk/security/exceptions/SslException;")]
-		public static java.net.Socket createSocket(System.String relayHost, int relayPort, ConnectionModel model)
+		public static java.net.Socket createSocket(System.String host, int port, ConnectionModel model)
 		{
-			SslSocket sslSocket = internalCreateSocket(relayHost, relayPort, model);
+			SslSocket sslSocket = internalCreateSocket(host, port, model);
 			if (sslSocket == null)
 			{
 				ConnectionModel newModel = removeTlsProtocol(model);
 				if (newModel != null)
 				{
-					sslSocket = internalCreateSocket(relayHost, relayPort, newModel);
+					sslSocket = internalCreateSocket(host, port, newModel);
 				}
 			}
 			
@@ -63,10 +63,10 @@ namespace com.obrotro.sdk.security
 			return sslSocket;
 		}
 		[JavaThrownExceptions("3;java/net/UnknownHostException;java/io/IOException;com/obrotro/sdk/security/exceptions/SslException;")]
-        private static SslSocket internalCreateSocket(System.String relayHost, int relayPort, ConnectionModel model)
+        private static SslSocket internalCreateSocket(System.String host, int port, ConnectionModel model)
 		{
-			java.net.Socket lower = createLocalSocket(relayHost, relayPort);
-			SSLContext context = createNativeContext(lower, model, model.getCommonName() != null ? model.getCommonName() : relayHost);
+			java.net.Socket lower = createLocalSocket(host, port);
+			SSLContext context = createNativeContext(lower, model, model.getCommonName() != null ? model.getCommonName() : host);
 			
             bool sslHandshakeFailed = false;
 			try

@@ -8,9 +8,9 @@ public class SslCipherSuiteException : SslProtocolException
     {
         this.acceptableCipherSuites = acceptableCipherSuites;
     }
-    public SslCipherSuiteException(System.String cs):base(SslException.PROTOCOL_ERROR)
+    public SslCipherSuiteException(System.String cipherSuite):base(SslException.PROTOCOL_ERROR)
     {
-        this.acceptableCipherSuites = new System.String[]{cs};
+        this.acceptableCipherSuites = new System.String[]{cipherSuite};
     }
     public virtual System.String[] getAcceptableCipherSuites()
     {
@@ -24,12 +24,12 @@ public class SslCipherSuiteException : SslProtocolException
     {
         // Names are joined with " | " and no trailing separator, so {A, B, C} gives "A | B | C".
         // An empty array gives an empty insert.
-        System.String commaSeparatedList = "";
+        System.String suiteList = "";
         for (int i = 0; i < acceptableCipherSuites.Length; i++)
         {
-            commaSeparatedList += acceptableCipherSuites[i] + (i < acceptableCipherSuites.Length - 1 ? " | " : "");
+            suiteList += acceptableCipherSuites[i] + (i < acceptableCipherSuites.Length - 1 ? " | " : "");
         }
-        return new System.Object[]{commaSeparatedList};
+        return new System.Object[]{suiteList};
     }
 }
 }
