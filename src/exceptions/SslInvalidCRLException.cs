@@ -118,10 +118,10 @@ namespace com.obrotro.sdk.security.exceptions
 			}
 
 			// Gives the "unknown" message the raw code, for example "7", so it can still be shown.
-			object[] inserts2 = new object[2];
-			inserts2[0] = getCertificateName();
-			inserts2[1] = getReasonCode().ToString();
-			return inserts2;
+			object[] unknownInserts = new object[2];
+			unknownInserts[0] = getCertificateName();
+			unknownInserts[1] = getReasonCode().ToString();
+			return unknownInserts;
 		}
 
 		/// <summary>

@@ -118,10 +118,10 @@ namespace com.obrotro.sdk.security.exceptions
 				return inserts;
 			}
 
-			object[] inserts2 = new object[2];
-			inserts2[0] = acceptableString;
-			inserts2[1] = offeredString;
-			return inserts2;
+			object[] bothStrings = new object[2];
+			bothStrings[0] = acceptableString;
+			bothStrings[1] = offeredString;
+			return bothStrings;
 		}
 
 		public SslProtocolVersion[] offeredProtocols;
